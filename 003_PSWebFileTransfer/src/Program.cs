@@ -92,7 +92,6 @@ namespace PS_WebFileTransfer
                 case "data":
                     FEname = Args[1];
                     E1 = Args[4];
-                    OpsError = false;
                     break;
                 default:
                     errHandler.caption = "Command line Error";
