@@ -558,7 +558,7 @@ namespace PsCloud
                         }
                         
 
-                        K.lastModified = r.LastModified;
+                        K.lastModified = r.LastModified.ToString();
                         filesToReceive.Add(K);
 
                     }

@@ -25,7 +25,9 @@ namespace PsCloud
             {
                 // The Tag holds the whole user object. The click handler casts it straight back to
                 // a user.
-                addButton(u.company, u.name, u.machineName).Tag = u;
+                StackPanel entry = addButton(u.company, u.name, u.machineName);
+                entry.Tag = u;
+                UsersPanel.Children.Add(entry);
             }
         }
 

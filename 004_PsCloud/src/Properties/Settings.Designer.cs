@@ -120,5 +120,50 @@ namespace PsCloud.Properties {
                 this["SelectedUser_MachineName"] = value;
             }
         }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string Database {
+            get {
+                return ((string)(this["Database"]));
+            }
+            set {
+                this["Database"] = value;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string SurveyLocation {
+            get {
+                return ((string)(this["SurveyLocation"]));
+            }
+            set {
+                this["SurveyLocation"] = value;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool OpenOnReceiveTab {
+            get {
+                return ((bool)(this["OpenOnReceiveTab"]));
+            }
+            set {
+                this["OpenOnReceiveTab"] = value;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string S3ServiceUrl {
+            get {
+                return ((string)(this["S3ServiceUrl"]));
+            }
+        }
     }
 }
