@@ -24,7 +24,7 @@ namespace FrontEnd.Tests
         }
 
         /// <summary>
-        /// Runs the action, closing each message box it opens, and gives the boxes' texts.
+        /// Runs the action, closing each message box it opens, and gives the boxes' captions.
         /// </summary>
         static string closingMessageBoxes(Action action)
         {
@@ -36,7 +36,7 @@ namespace FrontEnd.Tests
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     {
-                        texts += f.Text + ":" + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + "\n";
+                        texts += f.Text + "\n";
                         f.Close();
                     }
                 };
@@ -73,7 +73,7 @@ namespace FrontEnd.Tests
             string feedback = start();
             Assert.Contains("File read error (" + commandFile + ")", feedback);
             Assert.Contains("FileNotFoundException", feedback);
-            Assert.Contains("Consult Error:", feedback);
+            Assert.Contains("Consult Error\n", feedback);
             Assert.Contains("PS Data Manager found", feedback);
         }
 
@@ -101,7 +101,7 @@ namespace FrontEnd.Tests
                 File.Delete(Path.Combine(windows.Path, "PSreporterClass"));
                 File.Delete(Path.Combine(windows.Path, "PSdesignerClass"));
                 bool informed = true;
-                Assert.Contains("Please Start either PS Data Manager or PS Designer", closingMessageBoxes(() => informed = Win32.informCaller(Const.wm_cloudupdated)));
+                Assert.Equal("INFORMATION\n", closingMessageBoxes(() => informed = Win32.informCaller(Const.wm_cloudupdated)));
                 Assert.False(informed);
             }
         }

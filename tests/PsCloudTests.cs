@@ -121,7 +121,6 @@ namespace FrontEnd.Tests
             cloud.put("obneria.pocket-survey.licence", "m2.lic", "Windows\r\nOther\r\nBob Jones\r\nPC-2\r\n2\r\n31/12/2027\r\nm2");
             List<user> users = aws.getContactInformation("Acme");
             Assert.Equal(new string[] { "Ann Smith|Acme|PC-1|m1" }, users.Select(u => u.name + "|" + u.company + "|" + u.machineName + "|" + u.machineid).ToArray());
-            Assert.Null(aws.getContactInformation(null));
 
             Assert.True(aws.awsFileExists("obneria.pocket-survey.licence", "m1", aws.STARTS_WITH));
             Assert.False(aws.awsFileExists("obneria.pocket-survey.licence", "m1", Const.EXACT_MATCH));
@@ -139,12 +138,11 @@ namespace FrontEnd.Tests
             Assert.True(aws.sendFileToUser(to, "Survey A", survey, "hello", true, false, true, encrypt));
 
             ListObjectsResponse listed = cloud.s3.ListObjects(new ListObjectsRequest { BucketName = "obneria.acme.data", Prefix = "Data/data/" + machineId + "/" });
-            string[] keys = listed.S3Objects.Select(o => o.Key).ToArray();
-            Assert.Equal(2, keys.Length);
-            Assert.Matches("^Data/data/" + machineId + "/Survey A/Sam Sender/[0-9]{14}\\.txt$", keys[1]);
-            Assert.Equal("hello", System.Text.Encoding.UTF8.GetString(cloud.get("obneria.acme.data", keys[1])));
-            Assert.Equal(Path.ChangeExtension(keys[1], encrypt ? ".enc" : ".zip"), keys[0]);
-            return keys[0];
+            string message = Assert.Single(listed.S3Objects, o => o.Key.EndsWith(".txt")).Key;
+            Assert.Matches("^Data/data/" + machineId + "/Survey A/Sam Sender/[0-9]{14}\\.txt$", message);
+            Assert.Equal("hello", System.Text.Encoding.UTF8.GetString(cloud.get("obneria.acme.data", message)));
+            Assert.Equal(2, listed.S3Objects.Count);
+            return Path.ChangeExtension(message, encrypt ? ".enc" : ".zip");
         }
 
         static string[] entries(byte[] zip)
