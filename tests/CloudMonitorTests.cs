@@ -106,6 +106,14 @@ namespace FrontEnd.Tests
             }
         }
 
+        [Fact]
+        public void hideWindow_and_showWindow_send_their_show_commands()
+        {
+            Assert.True(Win32.hideWindow(new IntPtr(77)));
+            Assert.True(Win32.showWindow(new IntPtr(77)));
+            Assert.Equal("ShowWindow 0\nShowWindow 1\n", File.ReadAllText(Path.Combine(windows.Path, "77.messages")));
+        }
+
         public void Dispose()
         {
             File.Delete(commandFile);
