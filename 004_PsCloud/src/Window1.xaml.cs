@@ -18,7 +18,6 @@ namespace PsCloud
             Title = name;
             textName.Text = name;
             textValue.Text = value;
-            textValue.Focus();
         }
 
         private void OK_Click(object sender, RoutedEventArgs e)
