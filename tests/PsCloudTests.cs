@@ -159,10 +159,19 @@ namespace FrontEnd.Tests
         }
 
         [Fact]
+        public void A_data_send_fails_when_the_survey_has_no_DATA_OUT()
+        {
+            string survey = Path.GetDirectoryName(cloud.home.File("empty/Survey B/Survey.CONFIG", "config"));
+            user to = new user { company = "Acme", machineid = "m5" };
+            Assert.False(aws.sendFileToUser(to, "Survey B", survey, "hello", true, false, false, false));
+            Assert.Empty(cloud.s3.ListObjects(new ListObjectsRequest { BucketName = "obneria.acme.data", Prefix = "Data/data/m5/" }).S3Objects);
+        }
+
+        [Fact]
         public void An_encrypted_send_needs_the_recipients_public_key_and_opens_with_its_private_key()
         {
             user to = new user { company = "Acme", machineid = "nokey" };
-            Assert.False(aws.sendFileToUser(to, "Survey A", cloud.home.Path, "hello", false, true, false, true));
+            Assert.False(aws.sendFileToUser(to, "Survey A", cloud.home.Path, "hello", false, false, false, true));
 
             using (RSACryptoServiceProvider keys = new RSACryptoServiceProvider(2048))
             {

@@ -56,6 +56,9 @@ namespace PsCloud
             // The licence is loaded before the survey list. The later user lookup and file listing
             // use the licence organisation.
             LoadLicense();
+            // Every machine stores its public key, so others can send to it encrypted. A failure
+            // here stays silent; ticking Encrypt tries again.
+            RSA.GenKeys();
 
             // The Licence tab is hidden. Its fields are still filled so other code can read them.
             Licence.Visibility = System.Windows.Visibility.Hidden;
@@ -273,6 +276,7 @@ namespace PsCloud
             if (s.selectedSurvey != null)
             {
                 HelperFunctions.Database = s.selectedSurvey;
+                HelperFunctions.SurveyPath = s.selectedLocation;
                 SurveyToSend.Text = HelperFunctions.Database;
             }
 

@@ -23,14 +23,17 @@ namespace PsCloud
         }
 
         /// <summary>
-        /// Makes the key pair once and stores the public key; true when both exist.
+        /// Makes the key pair once and stores the public key when the pair has just been made or
+        /// the bucket lacks it; true when both exist.
         /// </summary>
         public static bool GenKeys()
         {
             try
             {
+                bool made = false;
                 if (!File.Exists(PrivateKeyFile()))
                 {
+                    made = true;
                     using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(2048))
                     {
                         Directory.CreateDirectory(HelperFunctions.appPocketSurveyFolder());
@@ -39,7 +42,7 @@ namespace PsCloud
                 }
                 string bucket = aws.companyDataInBucket(HelperFunctions.Lic_Organisation);
                 string key = PublicKeyName(UserInformation.MachineId);
-                if (!aws.awsFileExists(bucket, key, Const.EXACT_MATCH))
+                if (made || !aws.awsFileExists(bucket, key, Const.EXACT_MATCH))
                 {
                     using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
                     {

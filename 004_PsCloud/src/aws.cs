@@ -189,12 +189,10 @@ namespace PsCloud
         }
 
         /// <summary>
-        /// A survey without the folder has none of its files to add.
+        /// A missing folder throws, which fails the send.
         /// </summary>
         private static void addFiles(ZipArchive archive, string folder, string entryFolder)
         {
-            if (!Directory.Exists(folder))
-                return;
             foreach (string f in Directory.GetFiles(folder))
             {
                 archive.CreateEntryFromFile(f, entryFolder + Path.GetFileName(f));
