@@ -80,7 +80,8 @@ namespace FrontEnd.Tests
         [Fact]
         public void term_gives_quoted_and_plain_arguments_and_an_empty_one_for_an_unknown_name()
         {
-            Consult.Init();
+            File.AppendAllText(commandFile, "\nnote\n");
+            Assert.True(Consult.Init());
             Assert.Equal(new string[] { "a b", "plain", "2)" }, Consult.term("upload"));
             Assert.Equal(new string[] { "" }, Consult.term("unknown"));
         }

@@ -65,6 +65,10 @@ namespace FrontEnd.Tests
             Assert.False(sendOps(password, "send", survey, "backup", "for", "acme"));
             Assert.Equal("Expected 'support' or 'data'", errHandler.majormsg);
             Assert.Equal("Command line Error", errHandler.caption);
+
+            errHandler.reset();
+            Assert.False(sendOps(password, "send", survey));
+            Assert.Equal("Command line Error", errHandler.caption);
             Assert.False(Directory.Exists(store));
         }
 

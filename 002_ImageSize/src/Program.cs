@@ -28,18 +28,20 @@ namespace ImageSize
 
             foreach (string f_name in w_Files)
             {
-                Image img = Image.FromFile(f_name);
-
-                // Height is written before width, both quoted as strings, so a 640-wide, 480-high
-                // photo gives img("a.jpg","480","640").
-                output += " img(\"" + Path.GetFileName(f_name).ToLower() + "\",\"" + img.Height + "\",\"" + img.Width + "\").";
+                using (Image img = Image.FromFile(f_name))
+                {
+                    // Height is written before width, both quoted as strings, so a 640-wide, 480-high
+                    // photo gives img("a.jpg","480","640").
+                    output += " img(\"" + Path.GetFileName(f_name).ToLower() + "\",\"" + img.Height + "\",\"" + img.Width + "\").";
+                }
             }
 
             foreach (string f_name in n_Files)
             {
-                Image img = Image.FromFile(f_name);
-
-                output += " img(\"" + Path.GetFileName(f_name).ToLower() + "\",\"" + img.Height + "\",\"" + img.Width + "\").";
+                using (Image img = Image.FromFile(f_name))
+                {
+                    output += " img(\"" + Path.GetFileName(f_name).ToLower() + "\",\"" + img.Height + "\",\"" + img.Width + "\").";
+                }
             }
 
             // The output file is overwritten on every run.

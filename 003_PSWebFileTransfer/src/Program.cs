@@ -68,6 +68,12 @@ namespace PS_WebFileTransfer
             // file is read.
             bool OpsError = true;
             //--- Check command line for valid ops ---
+            if (Args.Length < 5)
+            {
+                errHandler.caption = "Command line Error";
+                errHandler.majormsg = "Incomplete Command line.\n\nExamples:\n\tsend <surveyname> support for <licensee>\n\tsend <surveyname> data for <licensee>";
+                return false; // hard failure - fewer than Args[0 to 4]
+            }
             switch (Args[2])
             {
                 case "support":

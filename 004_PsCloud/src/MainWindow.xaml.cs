@@ -543,11 +543,15 @@ namespace PsCloud
 
                     if (K.isFile())
                     {
-                        // The message is read from the shared temp file. If it cannot be fetched
-                        // or read, the exception is swallowed and the entry is still listed.
+                        // The message is read from the shared temp file, deleted first so that an
+                        // entry whose message is not fetched shows none, not the previous one's.
+                        // If it cannot be fetched or read, the exception is swallowed and the
+                        // entry is still listed.
                         try
                         {
                             string saveMessageFileTo = HelperFunctions.MessageFileTempSave();
+                            if (System.IO.File.Exists(saveMessageFileTo))
+                                System.IO.File.Delete(saveMessageFileTo);
                             string saveMessageFileTo_key = K.messageFileName();
                             if (!bucketName.Equals("obneria.companies.data"))
                             {
@@ -711,8 +715,9 @@ namespace PsCloud
                     break;
                 }
             }
-            // An unknown survey prompts for a folder, which is appended and saved. If the dialog
-            // is cancelled, nothing is received and the checkbox stays.
+            // An unknown survey prompts for a folder, which replaces the folder stored under that
+            // name (or is appended) and is saved. If the dialog is cancelled, nothing is received
+            // and the checkbox stays.
             if (!knowSurvey)
             {
                 wm = new WindowMessage("Survey Location", "We do not know the location of the survey \"" + keyForCurrentSurveyToReceive.database() + "\" Please select the location on the following form");
@@ -722,7 +727,7 @@ namespace PsCloud
                 if (result == System.Windows.Forms.DialogResult.OK)
                 {
                     FolderLocationForCurrentSurveyToReceive = new SurveyLocation(FBD.SelectedPath, keyForCurrentSurveyToReceive.database());
-                    surveyLocations.Add(FolderLocationForCurrentSurveyToReceive);
+                    SurveyLocationsUpdate(FBD.SelectedPath, keyForCurrentSurveyToReceive.database());
                     SurveyLocationsSave(); 
                     
                     knowSurvey = true;
@@ -780,11 +785,13 @@ namespace PsCloud
                             encrypt = checkboxEncrypt.IsChecked.Value;
                             backgroundWorker.RunWorkerAsync();
                             progressWindowsForCurrentSurveyToReceive.ShowDialog();
+                            // The completed handler closed that window, and a closed window
+                            // cannot be shown again, so the next location gets a new one.
+                            progressWindowsForCurrentSurveyToReceive = new ProgressWindow("Sending", "Preparing to send files to user");
                         }
                     }
                 }
-                // If no location matched, the progress window was never shown. It is only closed
-                // here.
+                // The last progress window made was never shown. It is only closed here.
                 progressWindowsForCurrentSurveyToReceive.Close();
             }
             else
@@ -803,12 +810,12 @@ namespace PsCloud
 
         /// <summary>
         /// After a successful send that included data, every file in DATA\OUT is deleted. After a
-        /// failure they are left in place.
+        /// failure, or an error thrown in the worker, they are left in place.
         /// </summary>
         private void sendFiles_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             progressWindowsForCurrentSurveyToReceive.Close();
-            if (!sendFilesOK)
+            if (e.Error != null || !sendFilesOK)
             {
                 WindowMessage wm = new WindowMessage("File send failure", "Files have been retained on the desktop");
                 wm.ShowDialog();

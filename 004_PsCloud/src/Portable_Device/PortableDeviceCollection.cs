@@ -14,6 +14,8 @@ namespace PsCloud.Portable_Device
         public void Refresh()
         {
             _deviceManager.RefreshDeviceList();
+            // The list is rebuilt, so a second Refresh does not list each device twice.
+            Clear();
             var devices = new string[1];
             var count = 1U;
             // This call only fills count with the device total; the array is resized after.

@@ -34,14 +34,16 @@ namespace CloudMonitor
 
             try
             {
-                StreamReader srLookup = new StreamReader(filePath);
-                // Each line is parsed as it is read.
-                while ((rline = srLookup.ReadLine()) != null)
+                using (StreamReader srLookup = new StreamReader(filePath))
                 {
-                    termstruct pline = parseLine(rline);
-                    termlist.Add(pline);
+                    // Each line is parsed as it is read.
+                    while ((rline = srLookup.ReadLine()) != null)
+                    {
+                        termstruct pline = parseLine(rline);
+                        termlist.Add(pline);
+                    }
+                    srLookup.Close();
                 }
-                srLookup.Close();
             }
             catch (IOException x)
             {
@@ -67,11 +69,10 @@ namespace CloudMonitor
             string l = line;
             string[] s;
             // Splits only at the first '(' so later parentheses stay in the arguments. A line
-            // without '(' has no s[1] and throws IndexOutOfRangeException, which neither catch
-            // handles.
+            // without '(', such as a blank one, is a name with a single empty argument.
             s = l.Split(new char[] { '(' }, 2);
             pline.name = s[0];
-            string str = s[1];
+            string str = s.Length > 1 ? s[1] : "";
             // The closing ')' stays on the last argument, and commas inside quotes still split.
             s = str.Split(new char[] {','});
             pline.parms = s;
