@@ -24,7 +24,6 @@ namespace PS_WebFileTransfer
             // Clears messages left by an earlier run so the box only shows text set during this
             // one.
             errHandler.reset();
-            string workingDir = Directory.GetCurrentDirectory();
 
             PS_FileTXservices.FileTransferServiceSoapClient InstTX = new PS_FileTXservices.FileTransferServiceSoapClient();
 
@@ -63,10 +62,10 @@ namespace PS_WebFileTransfer
         static bool sendOps(string[] Args, string Password, PS_FileTXservices.FileTransferServiceSoapClient InstTX)
         {
             string FEname;   // File Explorer spec
-            string E1;       // Destination directory
+            string DestinationDir;
             // True means the checks passed and the upload may go ahead; false stops before any
             // file is read.
-            bool OpsError = true;
+            bool OpsValid = true;
             //--- Check command line for valid ops ---
             if (Args.Length < 5)
             {
@@ -80,13 +79,13 @@ namespace PS_WebFileTransfer
                     // The survey name gets the ".PS_Support" suffix, so "send abc support for x"
                     // reads "abc.PS_Support" and uploads it to "x/In".
                     FEname = Args[1] + ".PS_Support";
-                    E1 = Args[4] + "/In";
+                    DestinationDir = Args[4] + "/In";
                     if (!File.Exists(FEname))
                     {
                         // A missing file leaves the caption empty, so the box shows only this
                         // message.
                         errHandler.majormsg = FEname +" does not exist";
-                        OpsError = false;
+                        OpsValid = false;
                     }
                     else if (Args[3] != "for")
                     {
@@ -97,14 +96,14 @@ namespace PS_WebFileTransfer
                     break;
                 case "data":
                     FEname = Args[1];
-                    E1 = Args[4];
+                    DestinationDir = Args[4];
                     break;
                 default:
                     errHandler.caption = "Command line Error";
                     errHandler.majormsg = "Expected 'support' or 'data'";
                     return false; // hard failure - Bad Args[2]
             }
-            if (!OpsError) return false;
+            if (!OpsValid) return false;
 
             //--- Transfer File To Remote File ---
             String estring;
@@ -115,7 +114,7 @@ namespace PS_WebFileTransfer
             // Only the file name goes to the server, so no local folders are sent.
             FEname = Path.GetFileName(FEname);
 
-            PS_FileTXservices.stPSfilebag rxPSfilebag = InstTX.SendTo(Password, estring, E1, FEname);
+            PS_FileTXservices.stPSfilebag rxPSfilebag = InstTX.SendTo(Password, estring, DestinationDir, FEname);
             // The server's message texts replace the local ones when it reports failure.
             if (!rxPSfilebag.success)
             {
@@ -135,10 +134,8 @@ namespace PS_WebFileTransfer
         //--------Get FileEntry String----------------
         static string File2str(string FEname)
         {
-            String fstring;
             byte[] binData = File.ReadAllBytes(FEname);
-            fstring = Convert.ToBase64String(binData);
-            return fstring;
+            return Convert.ToBase64String(binData);
         }
     }
 }
