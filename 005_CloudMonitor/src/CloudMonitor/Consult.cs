@@ -13,7 +13,7 @@ namespace CloudMonitor
             public string[] parms;
         }
 
-        static public string startupPath6 = "";
+        static public string startupPath = "";
 
         /// <summary>
         /// Filled once by Init; calling Init again appends duplicate entries, and term returns the
@@ -27,10 +27,10 @@ namespace CloudMonitor
         /// </summary>
         public static bool Init()
         {
-            startupPath6 = AppDomain.CurrentDomain.BaseDirectory;
+            startupPath = AppDomain.CurrentDomain.BaseDirectory;
 
             string rline;
-            string filePath = startupPath6 + "PSCloudMonitor Command.TXT";
+            string filePath = startupPath + "PSCloudMonitor Command.TXT";
 
             try
             {
@@ -39,8 +39,7 @@ namespace CloudMonitor
                     // Each line is parsed as it is read.
                     while ((rline = srLookup.ReadLine()) != null)
                     {
-                        termstruct pline = parseLine(rline);
-                        termlist.Add(pline);
+                        termlist.Add(parseLine(rline));
                     }
                     srLookup.Close();
                 }
@@ -49,9 +48,7 @@ namespace CloudMonitor
             {
                 mainform.thisInst.appendfeedback("File read error (" + filePath + ")");
                 mainform.thisInst.appendfeedback(x.GetType().Name);
-                string errstr;
-                errstr = x.Message + '\n' + x.InnerException + '\n';
-                MessageBox.Show(errstr, "Consult Error");
+                MessageBox.Show(x.Message + '\n' + x.InnerException + '\n', "Consult Error");
                 return false;
             }
             catch (ArgumentNullException x)
@@ -66,11 +63,10 @@ namespace CloudMonitor
         static private termstruct parseLine(string line)
         {
             termstruct pline = new termstruct();
-            string l = line;
             string[] s;
             // Splits only at the first '(' so later parentheses stay in the arguments. A line
             // without '(', such as a blank one, is a name with a single empty argument.
-            s = l.Split(new char[] { '(' }, 2);
+            s = line.Split(new char[] { '(' }, 2);
             pline.name = s[0];
             string str = s.Length > 1 ? s[1] : "";
             // The closing ')' stays on the last argument, and commas inside quotes still split.
@@ -82,8 +78,7 @@ namespace CloudMonitor
                 // becomes abc.
                 if (s[i].StartsWith("\""))
                 {
-                    string tmp = s[i];
-                    string[] q = tmp.Split(new char[] {'"'});
+                    string[] q = s[i].Split(new char[] {'"'});
                     s[i] = q[1];
                 }
             }
@@ -98,8 +93,7 @@ namespace CloudMonitor
                     return t.parms; 
             }
             // An unknown name gives a single empty string, never null.
-            string[] s = { "" };
-            return s;
+            return new string[] { "" };
         }
     }
 }

@@ -44,18 +44,17 @@ namespace Win32Application
             // result is not checked.
             SetForegroundWindow(hWnd);
             Thread.Sleep(500);
-            int result = PostMessage(new IntPtr(hWnd), msg, new IntPtr(0), new IntPtr(0));
+            PostMessage(new IntPtr(hWnd), msg, IntPtr.Zero, IntPtr.Zero);
             return true;
         }
         public static bool hideWindow(IntPtr handle)
         {
-            // 0 and 1 match Const.sw_hide and Const.sw_show.
-            return ShowWindow(handle, 0);
+            return ShowWindow(handle, Const.sw_hide);
         }
 
         public static bool showWindow(IntPtr handle)
         {
-            return ShowWindow(handle, 1);
+            return ShowWindow(handle, Const.sw_show);
         }
 
         static public bool findCaller()
