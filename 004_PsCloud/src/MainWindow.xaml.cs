@@ -28,7 +28,7 @@ namespace PsCloud
         /// replaces it and closes it in its completed handler, so only one operation can be in
         /// progress at a time.
         /// </summary>
-        public static ProgressWindow progressWindowsForCurrentSurveyToReceive = null;
+        public static ProgressWindow progressWindow = null;
 
         user selectedUser = null;
         /// <summary>
@@ -297,10 +297,10 @@ namespace PsCloud
                 System.ComponentModel.BackgroundWorker backgroundWorker = new System.ComponentModel.BackgroundWorker();
                 backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(getUsersToSendToList_DoWork);
                 backgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(getUsersToSendToList_RunWorkerCompleted);
-                progressWindowsForCurrentSurveyToReceive = new ProgressWindow("Send", "Getting list of users");
+                progressWindow = new ProgressWindow("Send", "Getting list of users");
                 
                 backgroundWorker.RunWorkerAsync();
-                progressWindowsForCurrentSurveyToReceive.ShowDialog();
+                progressWindow.ShowDialog();
             }
             else
             {
@@ -332,7 +332,7 @@ namespace PsCloud
         /// </summary>
         private void getUsersToSendToList_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            progressWindowsForCurrentSurveyToReceive.Close();
+            progressWindow.Close();
             if (getUsersToSendToList_listOfUsers == null)
             {
                 WindowMessage wm = new WindowMessage("Send To Error", "We were unable to get a list of users to send to." + Environment.NewLine + Environment.NewLine + "Your PS licence is currently:\"" + HelperFunctions.Lic_Organisation + "\" Please check this is correct and contact support if wrong." + Environment.NewLine + Environment.NewLine + "If the above is correct please try again later");
@@ -378,9 +378,9 @@ namespace PsCloud
                 // The lookup matches any key that starts with the machine id, but the download
                 // fetches exactly "<machine id>.lic". Any exception is swallowed, so a failed
                 // download shows nothing.
-                if (aws.awsFileExists("obneria.pocket-survey.licence", UserInformation.MachineId, aws.STARTS_WITH))
+                if (aws.awsFileExists(Const.licencebucket, UserInformation.MachineId, aws.STARTS_WITH))
                 {
-                    aws.saveS3Object(HelperFunctions.LicenceFile(), "obneria.pocket-survey.licence", UserInformation.MachineId + ".lic");
+                    aws.saveS3Object(HelperFunctions.LicenceFile(), Const.licencebucket, UserInformation.MachineId + ".lic");
                     // Only the values in HelperFunctions are reloaded here. The Licence tab text
                     // fields are filled only by this window's LoadLicense.
                     HelperFunctions.LoadLicense();
@@ -502,9 +502,9 @@ namespace PsCloud
                 System.ComponentModel.BackgroundWorker backgroundWorker = new System.ComponentModel.BackgroundWorker();
                 backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(listReceiveFiles_DoWork);
                 backgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(listReceiveFiles_RunWorkerCompleted);
-                progressWindowsForCurrentSurveyToReceive = new ProgressWindow("Receive", "Getting list of files");
+                progressWindow = new ProgressWindow("Receive", "Getting list of files");
                 backgroundWorker.RunWorkerAsync();
-                progressWindowsForCurrentSurveyToReceive.ShowDialog();
+                progressWindow.ShowDialog();
             }
           }
 
@@ -536,7 +536,7 @@ namespace PsCloud
                         int indexOfData = r.Key.IndexOf("Data/Desktop/");
                         if (indexOfData >= 0)
                             k = r.Key.Substring(indexOfData + 13);
-                        bucketName = "obneria.companies.data";
+                        bucketName = Const.livebucket;
                     }
 
                     Key_Name_Info K = new Key_Name_Info(k);
@@ -553,12 +553,11 @@ namespace PsCloud
                             if (System.IO.File.Exists(saveMessageFileTo))
                                 System.IO.File.Delete(saveMessageFileTo);
                             string saveMessageFileTo_key = K.messageFileName();
-                            if (!bucketName.Equals("obneria.companies.data"))
+                            if (!bucketName.Equals(Const.livebucket))
                             {
                                 aws.saveS3Object(saveMessageFileTo, bucketName, saveMessageFileTo_key);
                             }
-                            string message = System.IO.File.ReadAllText(HelperFunctions.MessageFileTempSave());
-                            K.message = message.Trim();
+                            K.message = System.IO.File.ReadAllText(saveMessageFileTo).Trim();
                         }
                         catch (Exception)
                         {
@@ -580,7 +579,7 @@ namespace PsCloud
         /// </summary>
         private void listReceiveFiles_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            progressWindowsForCurrentSurveyToReceive.Close();
+            progressWindow.Close();
             ReceiveList.Children.Clear();
 
             string currentDatabase = "";
@@ -628,7 +627,7 @@ namespace PsCloud
      
         private void receiveWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            showDownloadcompleteMessage =  aws.receiveFileFromUser(FolderLocationForCurrentSurveyToReceive.location, HelperFunctions.ReceivedFileTempSave(), HelperFunctions.Lic_Organisation, keyForCurrentSurveyToReceive.get_key(), keyForCurrentSurveyToReceive.from(), FolderLocationForCurrentSurveyToReceive.surveyName, progressWindowsForCurrentSurveyToReceive);
+            showDownloadcompleteMessage =  aws.receiveFileFromUser(FolderLocationForCurrentSurveyToReceive.location, HelperFunctions.ReceivedFileTempSave(), HelperFunctions.Lic_Organisation, keyForCurrentSurveyToReceive.get_key(), keyForCurrentSurveyToReceive.from(), FolderLocationForCurrentSurveyToReceive.surveyName, progressWindow);
         }
 
         /// <summary>
@@ -639,8 +638,8 @@ namespace PsCloud
         {
             WindowMessage wm = null;
 
-            progressWindowsForCurrentSurveyToReceive.Close();
-            ((StackPanel)(panelForCurrentSurveyToReceive.Parent)).Children.Remove(panelForCurrentSurveyToReceive);
+            progressWindow.Close();
+            ((StackPanel)(checkboxForCurrentSurveyToReceive.Parent)).Children.Remove(checkboxForCurrentSurveyToReceive);
             if (showDownloadcompleteMessage)
                 wm = new WindowMessage("Files received", "The selected files have been received. Remember to click merge in PS Data Manager to merge any downloaded data back in to the database");
             else
@@ -683,7 +682,7 @@ namespace PsCloud
         }
 
         Key_Name_Info keyForCurrentSurveyToReceive = null;
-        CheckBox panelForCurrentSurveyToReceive = null;
+        CheckBox checkboxForCurrentSurveyToReceive = null;
         bool showDownloadcompleteMessage = false;
         /// <summary>
         /// The target folder is found by survey name. An entry counts only if "&lt;location&gt;.Q"
@@ -697,7 +696,7 @@ namespace PsCloud
 
             keyForCurrentSurveyToReceive = (Key_Name_Info)sender.Tag;
 
-            panelForCurrentSurveyToReceive = sender;
+            checkboxForCurrentSurveyToReceive = sender;
 
             WindowMessage wm = null;
 
@@ -736,9 +735,9 @@ namespace PsCloud
 
             if (knowSurvey)
             {
-                progressWindowsForCurrentSurveyToReceive = new ProgressWindow("Receive", "Downloading data for \n" + keyForCurrentSurveyToReceive.database() + "\n" + keyForCurrentSurveyToReceive.from());
+                progressWindow = new ProgressWindow("Receive", "Downloading data for \n" + keyForCurrentSurveyToReceive.database() + "\n" + keyForCurrentSurveyToReceive.from());
                 backgroundWorker.RunWorkerAsync();
-                progressWindowsForCurrentSurveyToReceive.ShowDialog();
+                progressWindow.ShowDialog();
             }
         }
 
@@ -759,13 +758,13 @@ namespace PsCloud
             // shown.
             if (includeDataInSend || includeQfileInSend || includeLookupsInSend)
             {
-                progressWindowsForCurrentSurveyToReceive = new ProgressWindow("Sending", "Preparing to send files to user");
+                progressWindow = new ProgressWindow("Sending", "Preparing to send files to user");
 
                 // Every location named like the current survey starts a send. Each one blocks in
                 // ShowDialog until its worker closes the progress window.
                 foreach (SurveyLocation s in surveyLocations)
                 {
-                    progressWindowsForCurrentSurveyToReceive.UpdateProgress("Sending '" + s.surveyName +"' files to user");
+                    progressWindow.UpdateProgress("Sending '" + s.surveyName +"' files to user");
                     if (s.surveyName == HelperFunctions.Database)
                     {
                         sendFilesLocation = s.location;
@@ -784,15 +783,15 @@ namespace PsCloud
                             sendFilesMessage = SendMessageText.Text;
                             encrypt = checkboxEncrypt.IsChecked.Value;
                             backgroundWorker.RunWorkerAsync();
-                            progressWindowsForCurrentSurveyToReceive.ShowDialog();
+                            progressWindow.ShowDialog();
                             // The completed handler closed that window, and a closed window
                             // cannot be shown again, so the next location gets a new one.
-                            progressWindowsForCurrentSurveyToReceive = new ProgressWindow("Sending", "Preparing to send files to user");
+                            progressWindow = new ProgressWindow("Sending", "Preparing to send files to user");
                         }
                     }
                 }
                 // The last progress window made was never shown. It is only closed here.
-                progressWindowsForCurrentSurveyToReceive.Close();
+                progressWindow.Close();
             }
             else
             {
@@ -814,7 +813,7 @@ namespace PsCloud
         /// </summary>
         private void sendFiles_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            progressWindowsForCurrentSurveyToReceive.Close();
+            progressWindow.Close();
             if (e.Error != null || !sendFilesOK)
             {
                 WindowMessage wm = new WindowMessage("File send failure", "Files have been retained on the desktop");
